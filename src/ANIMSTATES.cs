@@ -1,0 +1,6 @@
+public class ANIMSTATES {
+	public class Infantry {
+		public const string IDLE = "Idle";
+		public const string DEATH = "Death";
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ModelAnimatorScript : MonoBehaviour {
+	public void playAnim(string state){
+		GetComponentInChildren<Animation>().Play (state);
+	}
+}

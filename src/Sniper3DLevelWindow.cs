@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Sniper3DLevelWindow : MonoBehaviour {
+	public enum LevelType
+	{
+		Mission,
+		Survival
+	}
+}

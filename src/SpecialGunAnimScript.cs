@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SpecialGunAnimScript : MonoBehaviour {
+	public enum GunState
+	{
+		Fire,
+		Stop,
+		Reload
+	}
+
+	public void playAnim(GunState state){
+		GetComponent<Animator>().SetTrigger (state.ToString ());
+	}
+}
