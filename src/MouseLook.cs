@@ -619,16 +619,16 @@ public class MouseLook : MonoBehaviour
 
     void playReloadSound()
     {
-        // These ranges use CurrentGun, which is GunSelected + 1.
-        if ((CurrentGun >= 0 && CurrentGun <= 3) || (CurrentGun >= 12 && CurrentGun <= 15))
+        // These ranges use the 0-based GunSelected; the last pair is isSpecialGun's.
+        if ((GunSelected >= 0 && GunSelected <= 3) || (GunSelected >= 12 && GunSelected <= 15))
         {
             StartCoroutine("PlayDelayedReloadSound");
         }
-        else if ((CurrentGun >= 4 && CurrentGun <= 7) || (CurrentGun >= 16 && CurrentGun <= 19))
+        else if ((GunSelected >= 4 && GunSelected <= 7) || (GunSelected >= 16 && GunSelected <= 19))
         {
             Methods.playSound(Constants.getAudioFromContainer("AutoReload"));
         }
-        else if ((CurrentGun >= 8 && CurrentGun <= 11) || (CurrentGun >= 20 && CurrentGun <= 23))
+        else if ((GunSelected >= 8 && GunSelected <= 11) || (GunSelected >= 20 && GunSelected <= 23))
         {
             Methods.playSound(Constants.getAudioFromContainer("SniperReload"));
         }
