@@ -52,10 +52,8 @@ namespace UnityEngine
 		static Dictionary<string, object> values = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && (v is float || v is int) ? Convert.ToSingle(v) : defaultValue; }
-		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static void SetString(string key, string value) { values[key] = value; }
 		public static void DeleteAll() { values.Clear(); }
 	}
 
@@ -81,13 +79,11 @@ namespace UnityEngine
 
 	public class HideInInspector : Attribute { }
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction { }
+	public class WaitForEndOfFrame { }
 }
