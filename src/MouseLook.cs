@@ -161,9 +161,9 @@ public class MouseLook : MonoBehaviour
         rotationX = transform.localEulerAngles.y;
 		rotationY = -transform.localEulerAngles.x;
 
-        totalEnemyCount = Methods.calculateSum(LMC.currentLevelData.enemyCount);
         if (LMC.currentLevelData != null)
         {
+            totalEnemyCount = Methods.calculateSum(LMC.currentLevelData.enemyCount);
 			this.beginScreenObjective.text = LMC.calculateKp(LMC.currentLevelData) + "";
 			d2txt.text = Constants.ResolveTextSize(Constants.Level_Message, 32);
         }

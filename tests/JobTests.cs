@@ -55,6 +55,11 @@ public class JobTests
 		Assert.False(level.sniper.isMovementDisabled);
 		Begun("StoreTutorialShown=1", "Level5TutorialShown=1", "Level3TutorialShown=1");
 		Assert.Null(GameObject.Find("TutorialPanel"));
+		level = new Level();
+		LMC.currentLevelData = null;
+		level.sniper.gunBullets.text = "";
+		typeof(MouseLook).GetMethod("Start", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(level.sniper, null);
+		Assert.Equal("5", level.sniper.gunBullets.text);
 	}
 
 	[Fact]
