@@ -405,8 +405,7 @@ public class MouseLook : MonoBehaviour
             SkinnedMeshRenderer model = _SniperAnimator.GetComponentInChildren<SkinnedMeshRenderer>();
             model.enabled = true;
 
-            Vector3 pos = orignalPosBeforeAnim;
-            Guns.transform.localPosition = pos;
+            Guns.transform.localPosition = orignalPosBeforeAnim;
             currentSensitivity = noZoomSensitivity;
             isZoomed = false;
             // The field of view is reset at once, because Update only eases it while zoomed.
